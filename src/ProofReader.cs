@@ -43,10 +43,8 @@ namespace ProofReader
             // This reader is consumed by a single ParseLevel or ParseCampaignSettings pass. Those
             // methods reopen the file if it has already been closed.
             sr = new StreamReader(luafile);
-            // The extension is the text after the first dot, so "maps/alpha.level" gives "level".
-            // A path with no dot throws here, and a dot earlier in the path (such as a folder
-            // "my.mods") makes this pick the wrong segment.
-            filetypelua = luafile.Split(Convert.ToChar("."))[1];
+            // The extension is the file's own, without its dot, so "maps/alpha.level" gives "level".
+            filetypelua = Path.GetExtension(luafile).TrimStart(Convert.ToChar("."));
             linenumber = 0;
             // ReadFile clears the list before parsing, so this header only survives until ReadFile
             // runs.
@@ -142,7 +140,7 @@ namespace ProofReader
                     {
                         // Only a non-empty Mission line counts, so the "Mission = {}" declaration
                         // itself is not a mission.
-                        if (line != "Mission = {}")
+                        if (prevline != "Mission = {}")
                         {
                             missions++;
                         }
@@ -259,8 +257,7 @@ namespace ProofReader
             // Counts lines starting with "--" that are not debug markers. These lines are also
             // added to debugs, which the summary reports as skipped.
             int comments = 0;
-            // This is not reset per line, so quote marks add up across every levelDesc line in the
-            // file.
+            // Counts the quote marks of the current levelDesc line.
             int comments2 = 0;
 
             while (line != null)
@@ -288,6 +285,7 @@ namespace ProofReader
                 if (function == "levelDesc")
                 {
                     errorstr.Add("Level Description identified.");
+                    comments2 = 0;
                     // The description must end with a closing quote. The message quotes the last
                     // word on the line.
                     if (line.EndsWith("\"") == false)
@@ -577,6 +575,7 @@ namespace ProofReader
                                 if (notEmpty == true)
                                 {
                                     errorstr.Add("Error 20: line " + linenumber + ". Expected '}', last token read: '" + function + "'.");
+                                    errors++;
                                     notEmpty = false;
                                 }
                                 // "{" as the third raw word means the entry opens on this same
@@ -623,7 +622,7 @@ namespace ProofReader
                             zpos = freeOfSpace2[8].ToString();
                             // This value is compared against maxPlayers below. A non-numeric token
                             // throws and marks the call as invalid.
-                            flag = Convert.ToInt32(freeOfSpace[7]);
+                            flag = Convert.ToInt32(freeOfSpace[6]);
 
                         }
                         catch (Exception)
@@ -654,17 +653,18 @@ namespace ProofReader
                                 }
                                 
                             }
-                            // Two "}" are expected. These two Error 21 messages do not add to the
-                            // error count.
+                            // Two "}" are expected.
                             if (curlysClose != 2)
                             {
                                 if (tablePropR.EndsWith("},") == false)
                                 {
                                     errorstr.Add("Error 21: line " + linenumber + ". Expected '}', last token read: '" + cStringFunctions.getWord(test, 5, true));
+                                    errors++;
                                 }
                                 else if (zpos.EndsWith("}") == false)
                                 {
                                     errorstr.Add("Error 21: line " + linenumber + ". Expected '}', last token read: '" + cStringFunctions.getWord(test, 5, true));
+                                    errors++;
                                 }
                                 else
                                 {
@@ -792,10 +792,10 @@ namespace ProofReader
                             }
                             if (curlysClose != 1)
                             {
-                                // This Error 21 message does not add to the error count.
                                 if (tablePropR.EndsWith("}") == false)
                                 {
                                     errorstr.Add("Error 21: line " + linenumber + ". Expected '}', last token read: '" + cStringFunctions.getWord(test, 5, true));
+                                    errors++;
                                 }
                                 else
                                 {
@@ -843,17 +843,17 @@ namespace ProofReader
                             }
                             if (worldBoundsExist == true)
                             {
-                                if (Convert.ToDouble(freeOfSpace[3]) > worldbound_x)
+                                if (Convert.ToDouble(freeOfSpace[2]) > worldbound_x)
                                 {
                                     errorstr.Add("Error 13: line " + linenumber + ". Sphere " + name + "'s x-position is outside of the worldbounds.");
                                     errors++;
                                 }
-                                else if (Convert.ToDouble(freeOfSpace[4]) > worldbound_z)
+                                else if (Convert.ToDouble(freeOfSpace[3]) > worldbound_z)
                                 {
                                     errorstr.Add("Error 13: line " + linenumber + ". Sphere " + name + "'s z-position is outside of the worldbounds.");
                                     errors++;
                                 }
-                                else if (Convert.ToDouble(freeOfSpace[5]) > worldbound_y)
+                                else if (Convert.ToDouble(freeOfSpace[4]) > worldbound_y)
                                 {
                                     errorstr.Add("Error 13: line " + linenumber + ". Sphere " + name + "'s y-position is outside of the worldbounds.");
                                     errors++;
@@ -923,10 +923,12 @@ namespace ProofReader
                                 if (tablePropR.EndsWith("},") == false)
                                 {
                                     errorstr.Add("Error 21: line " + linenumber + ". Expected '}', last token read: '" + cStringFunctions.getWord(test, 5, true));
+                                    errors++;
                                 }
                                 else if (tablePropRR.EndsWith("},") == false)
                                 {
                                     errorstr.Add("Error 21: line " + linenumber + ". Expected '}', last token read: '" + cStringFunctions.getWord(test, 5, true));
+                                    errors++;
                                 }
                                 else
                                 {
@@ -1056,10 +1058,12 @@ namespace ProofReader
                                 if (tablePropR.EndsWith("},") == false)
                                 {
                                     errorstr.Add("Error 21: line " + linenumber + ". Expected '}', last token read: '" + cStringFunctions.getWord(test, 5, true));
+                                    errors++;
                                 }
                                 else if (tablePropRR.EndsWith("},") == false)
                                 {
                                     errorstr.Add("Error 21: line " + linenumber + ". Expected '}', last token read: '" + cStringFunctions.getWord(test, 5, true));
+                                    errors++;
                                 }
                                 else
                                 {
@@ -1181,6 +1185,7 @@ namespace ProofReader
                                 if (tablePropR.EndsWith("},") == false)
                                 {
                                     errorstr.Add("Error 21: line " + linenumber + ". Expected '}', last token read: '" + cStringFunctions.getWord(test, 5, true));
+                                    errors++;
                                 }
                                 else
                                 {
@@ -1224,19 +1229,19 @@ namespace ProofReader
                             }
                             if (worldBoundsExist == true)
                             {
-                                // Position is cleaned words 3 to 5. The messages call this object
+                                // Position is cleaned words 2 to 4. The messages call this object
                                 // a sphere.
-                                if (Convert.ToDouble(freeOfSpace[3]) > worldbound_x)
+                                if (Convert.ToDouble(freeOfSpace[2]) > worldbound_x)
                                 {
                                     errorstr.Add("Error 13: line " + linenumber + ". Sphere's x-position is outside of the worldbounds.");
                                     errors++;
                                 }
-                                else if (Convert.ToDouble(freeOfSpace[4]) > worldbound_z)
+                                else if (Convert.ToDouble(freeOfSpace[3]) > worldbound_z)
                                 {
                                     errorstr.Add("Error 13: line " + linenumber + ". Sphere's z-position is outside of the worldbounds.");
                                     errors++;
                                 }
-                                else if (Convert.ToDouble(freeOfSpace[5]) > worldbound_y)
+                                else if (Convert.ToDouble(freeOfSpace[4]) > worldbound_y)
                                 {
                                     errorstr.Add("Error 13: line " + linenumber + ". Sphere's y-position is outside of the worldbounds.");
                                     errors++;
@@ -1282,6 +1287,7 @@ namespace ProofReader
                                 if (tablePropR.EndsWith("},") == false)
                                 {
                                     errorstr.Add("Error 21: line " + linenumber + ". Expected '}', last token read: '" + cStringFunctions.getWord(test, 5, true));
+                                    errors++;
                                 }
                                 else
                                 {
@@ -1325,17 +1331,17 @@ namespace ProofReader
                             }
                             if (worldBoundsExist == true)
                             {
-                                if (Convert.ToDouble(freeOfSpace[3]) > worldbound_x)
+                                if (Convert.ToDouble(freeOfSpace[2]) > worldbound_x)
                                 {
                                     errorstr.Add("Error 13: line " + linenumber + ". Asteroid's x-position is outside of the worldbounds.");
                                     errors++;
                                 }
-                                else if (Convert.ToDouble(freeOfSpace[4]) > worldbound_z)
+                                else if (Convert.ToDouble(freeOfSpace[3]) > worldbound_z)
                                 {
                                     errorstr.Add("Error 13: line " + linenumber + ". Asteroid's z-position is outside of the worldbounds.");
                                     errors++;
                                 }
-                                else if (Convert.ToDouble(freeOfSpace[5]) > worldbound_y)
+                                else if (Convert.ToDouble(freeOfSpace[4]) > worldbound_y)
                                 {
                                     errorstr.Add("Error 13: line " + linenumber + ". Asteroid's y-position is outside of the worldbounds.");
                                     errors++;
@@ -1392,10 +1398,12 @@ namespace ProofReader
                                 if (tablePropR.EndsWith("},") == false)
                                 {
                                     errorstr.Add("Error 21: line " + linenumber + ". Expected '}', last token read: '" + cStringFunctions.getWord(test, 5, true));
+                                    errors++;
                                 }
                                 else if (tablePropRR.EndsWith("}") == false)
                                 {
                                     errorstr.Add("Error 21: line " + linenumber + ". Expected '}', last token read: '" + cStringFunctions.getWord(test, 5, true));
+                                    errors++;
                                 }
                                 else
                                 {
@@ -1444,18 +1452,18 @@ namespace ProofReader
                             }
                             if (worldBoundsExist == true)
                             {
-                                // Cleaned words 4 to 6 are compared with the x, z and y bounds.
-                                if (Convert.ToDouble(freeOfSpace[4]) > worldbound_x)
+                                // Cleaned words 3 to 5 are compared with the x, z and y bounds.
+                                if (Convert.ToDouble(freeOfSpace[3]) > worldbound_x)
                                 {
                                     errorstr.Add("Error 13: line " + linenumber + ". Cloud/Dustcloud's x-position is outside of the worldbounds.");
                                     errors++;
                                 }
-                                else if (Convert.ToDouble(freeOfSpace[5]) > worldbound_z)
+                                else if (Convert.ToDouble(freeOfSpace[4]) > worldbound_z)
                                 {
                                     errorstr.Add("Error 13: line " + linenumber + ". Cloud/DustCloud's z-position is outside of the worldbounds.");
                                     errors++;
                                 }
-                                else if (Convert.ToDouble(freeOfSpace[6]) > worldbound_y)
+                                else if (Convert.ToDouble(freeOfSpace[5]) > worldbound_y)
                                 {
                                     errorstr.Add("Error 13: line " + linenumber + ". Cloud/DustCloud's y-position is outside of the worldbounds.");
                                     errors++;
@@ -1510,10 +1518,12 @@ namespace ProofReader
                                 if (tablePropR.EndsWith("},") == false)
                                 {
                                     errorstr.Add("Error 21: line " + linenumber + ". Expected '}', last token read: '" + cStringFunctions.getWord(test, 5, true));
+                                    errors++;
                                 }
                                 else if (tablePropRR.EndsWith("}") == false)
                                 {
                                     errorstr.Add("Error 21: line " + linenumber + ". Expected '}', last token read: '" + cStringFunctions.getWord(test, 5, true));
+                                    errors++;
                                 }
                                 else
                                 {
@@ -1562,17 +1572,17 @@ namespace ProofReader
                             }
                             if (worldBoundsExist == true)
                             {
-                                if (Convert.ToDouble(freeOfSpace[4]) > worldbound_x)
+                                if (Convert.ToDouble(freeOfSpace[3]) > worldbound_x)
                                 {
                                     errorstr.Add("Error 13: line " + linenumber + ". Squadron " + name + "'s x-position is outside of the worldbounds.");
                                     errors++;
                                 }
-                                else if (Convert.ToDouble(freeOfSpace[5]) > worldbound_z)
+                                else if (Convert.ToDouble(freeOfSpace[4]) > worldbound_z)
                                 {
                                     errorstr.Add("Error 13: line " + linenumber + ". Squadron " + name + "'s z-position is outside of the worldbounds.");
                                     errors++;
                                 }
-                                else if (Convert.ToDouble(freeOfSpace[6]) > worldbound_y)
+                                else if (Convert.ToDouble(freeOfSpace[5]) > worldbound_y)
                                 {
                                     errorstr.Add("Error 13: line " + linenumber + ". Squadron " + name + "'s y-position is outside of the worldbounds.");
                                     errors++;
@@ -1620,6 +1630,7 @@ namespace ProofReader
                                 if (tablePropR.EndsWith("},") == false)
                                 {
                                     errorstr.Add("Error 21: line " + linenumber + ". Expected '}', last token read: '" + cStringFunctions.getWord(test, 5, true));
+                                    errors++;
                                 }
                                 else
                                 {
@@ -1665,17 +1676,17 @@ namespace ProofReader
                             }
                             if (worldBoundsExist == true)
                             {
-                                if (Convert.ToDouble(freeOfSpace[3]) > worldbound_x)
+                                if (Convert.ToDouble(freeOfSpace[2]) > worldbound_x)
                                 {
                                     errorstr.Add("Error 13: line " + linenumber + ". Asteroid's x-position is outside of the worldbounds.");
                                     errors++;
                                 }
-                                else if (Convert.ToDouble(freeOfSpace[4]) > worldbound_z)
+                                else if (Convert.ToDouble(freeOfSpace[3]) > worldbound_z)
                                 {
                                     errorstr.Add("Error 13: line " + linenumber + ". Asteroid's z-position is outside of the worldbounds.");
                                     errors++;
                                 }
-                                else if (Convert.ToDouble(freeOfSpace[5]) > worldbound_y)
+                                else if (Convert.ToDouble(freeOfSpace[4]) > worldbound_y)
                                 {
                                     errorstr.Add("Error 13: line " + linenumber + ". Asteroid's y-position is outside of the worldbounds.");
                                     errors++;
