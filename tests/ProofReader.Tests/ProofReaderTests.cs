@@ -1,6 +1,5 @@
 using System;
 using System.Collections;
-using System.Collections.ObjectModel;
 using System.IO;
 using System.Threading;
 using System.Windows.Forms;
