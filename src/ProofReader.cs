@@ -73,6 +73,7 @@ namespace ProofReader
             }
             else
             {
+                sr.Close();
                 MessageBox.Show("Cannot proofread file!");
             }
             
@@ -301,10 +302,10 @@ namespace ProofReader
 
                         if (character == Convert.ToChar("\""))
                         {
-                            // A quote straight after another quote is not counted. The loop reads
+                            // A quote escaped with a backslash is not counted. The loop reads
                             // line[i - 1], which relies on the line never starting with a quote,
                             // and that holds because it starts with "levelDesc".
-                            if (line[i - 1] != Convert.ToChar("\""))
+                            if (line[i - 1] != Convert.ToChar("\\"))
                             {
                                 comments2++;
                             }
@@ -737,7 +738,8 @@ namespace ProofReader
                                     errors++;
                                 }
                             }
-                            if (flag > maxPlayers)
+                            // Owner ids are 0-based, as player ids are.
+                            if (flag + 1 > maxPlayers)
                             {
                                 errorstr.Add("Error 5: line " + linenumber + ". Squadron " + name + "'s id is greater than the max players.");
                                 errors++;
@@ -1595,7 +1597,7 @@ namespace ProofReader
                     else if (function == "addPebble")
                     {
                         // Eight cleaned words: the name of the call, type, 3 position values and
-                        // three more values. Only more than 8 commas is reported.
+                        // three more values. Only more than 6 commas is reported.
                         if (freeOfSpace.Count != 8)
                         {
                             errorstr.Add("Error 20: line " + linenumber + ". Elements missing from Pebble.");
@@ -1659,7 +1661,7 @@ namespace ProofReader
                                     errors++;
                                 }
                             }
-                            if (numCommas > 8)
+                            if (numCommas > 6)
                             {
                                 String str = "";
                                 foreach (var item in commaPositions)
@@ -1792,9 +1794,7 @@ namespace ProofReader
                     }
                     else if (line == "")
                     {
-                        errorstr.Add("Error 2: line " + linenumber + ". Trying to call global value '" + function + "', a global nil.");
-                        errors++;
-                        
+                        // A blank line is not a call, so it is passed over.
                     }
                     else
                     {
@@ -1910,6 +1910,8 @@ namespace ProofReader
                 
                 line = sr.ReadLine();
             }
+            // As in ParseLevel, closing makes the next call take the reopen path at the top.
+            sr.Close();
         }
 
         /// <summary>

@@ -93,6 +93,7 @@ namespace ProofReader.Tests
                 "addToSOBGroup(\"Alpha\", \"GroupA\")",
                 "addPoint(\"StartPos0\", {0, 0, 0}, {0, 0, 0})",
                 "addSphere(\"Sphere1\", {10, 0, 10}, 25000)",
+                "",
                 "addAsteroid(\"Asteroid_3\", {100, 0, 200}, 100, 0, 0, 0, 0)",
                 "addCloud(\"c1\", \"Cloud\", {0, 0, 0}, {1, 1, 1, 1}, 0, 500)",
                 "levelDesc = \"A second description line\"",
@@ -179,11 +180,13 @@ namespace ProofReader.Tests
                 "addSquadron(\"Alpha\", \"Hgn_Scout\", {30000, 0, 0}, 0, {0, 0, 0}, 0, 0)",
                 "addSphere(\"Sphere1\", {30000, 0, 10}, 500)",
                 "addCloud(\"c1\", \"Cloud\", {0, 0, 30000}, {1, 1, 1, 1}, 0, 500)",
-                "addPebble(\"Pebble_0\", {0, 20000, 0}, 0, 0, 0)");
+                "addPebble(\"Pebble_0\", {0, 20000, 0}, 0, 0, 0)",
+                "addSalvage(\"Salvage\", {30000, 0, 0}, 100, 0, 0, 0, 0)");
             Assert.Contains("Error 13: line 10. Squadron \"Alpha\"'s x-position is outside of the worldbounds.", messages.ToArray());
             Assert.Contains("Error 13: line 11. Sphere \"Sphere1\"'s x-position is outside of the worldbounds.", messages.ToArray());
             Assert.Contains("Error 13: line 12. Cloud/DustCloud's y-position is outside of the worldbounds.", messages.ToArray());
             Assert.Contains("Error 13: line 13. Asteroid's z-position is outside of the worldbounds.", messages.ToArray());
+            Assert.Contains("Error 13: line 14. Sphere's x-position is outside of the worldbounds.", messages.ToArray());
         }
 
         [Fact]
