@@ -94,8 +94,6 @@ namespace ProofReader
             int linenowb = 0;
             bool worldboundsexist = true;
             int missions = 0;
-            // This array of bracket characters is never read below.
-            char[] commas = { Convert.ToChar(")"), Convert.ToChar("(") };
             StreamReader sr = new StreamReader(readfile);
 
             while ((line = sr.ReadLine()) != null)
@@ -253,7 +251,6 @@ namespace ProofReader
                 line = sr.ReadLine();
             }
             String name = "";
-            String valuee = "";
             int debugs = 0;
             // Counts lines starting with "--" that are not debug markers. These lines are also
             // added to debugs, which the summary reports as skipped.
@@ -551,7 +548,6 @@ namespace ProofReader
                     String tablePropRR = "";
                     String xpos = "";
                     String zpos = "";
-                    String ypos = "";
                     
                     // This becomes false when the tokens needed for the brace checks are missing.
                     // All structural checks for that call are then skipped, and only the duplicate
