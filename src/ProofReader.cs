@@ -89,7 +89,7 @@ namespace ProofReader
             Collection<object> results = new Collection<object>();
             int linenumberp = 0;
             double x = 0, z = 0, y = 0;
-            String line = "", prevline;
+            String line = "", rawLine;
             String word;
             int linenowb = 0;
             bool worldboundsexist = true;
@@ -99,7 +99,7 @@ namespace ProofReader
             while ((line = sr.ReadLine()) != null)
             {
                 linenumberp += 1;
-                prevline = line;
+                rawLine = line;
                 // Brackets are stripped before the first word is taken, so "setWorldBoundsInner("
                 // and "Mission" compare as bare words.
                 line = cStringFunctions.stripBrackets(line);
@@ -139,7 +139,7 @@ namespace ProofReader
                     {
                         // Only a non-empty Mission line counts, so the "Mission = {}" declaration
                         // itself is not a mission.
-                        if (prevline != "Mission = {}")
+                        if (rawLine != "Mission = {}")
                         {
                             missions++;
                         }
@@ -219,11 +219,11 @@ namespace ProofReader
             int maxPlayers = 0;
             // This is true between a "function" line and its "end". A "{" seen inside it is
             // reported as a table with no add call.
-            bool isInTable = false;
+            bool isInFunction = false;
             bool isInPlayer = false;
             // This is true while a player table is open. It catches a second "{" before a "}", and
             // a "}" with no open "{".
-            bool notEmpty = false;
+            bool isEntryOpen = false;
             // Each object kind has its own name list, so a squadron and a sphere may share a name.
             // Only a repeat within one kind is flagged.
             ArrayList squadrons = new ArrayList();
@@ -251,12 +251,12 @@ namespace ProofReader
                 line = sr.ReadLine();
             }
             String name = "";
-            int debugs = 0;
+            int skippedLines = 0;
             // Counts lines starting with "--" that are not debug markers. These lines are also
-            // added to debugs, which the summary reports as skipped.
+            // added to skippedLines, which the summary reports as skipped.
             int comments = 0;
             // Counts the quote marks of the current levelDesc line.
-            int comments2 = 0;
+            int descriptionQuotes = 0;
 
             while (line != null)
             {
@@ -283,7 +283,7 @@ namespace ProofReader
                 if (function == "levelDesc")
                 {
                     errorstr.Add("Level Description identified.");
-                    comments2 = 0;
+                    descriptionQuotes = 0;
                     // The description must end with a closing quote. The message quotes the last
                     // word on the line.
                     if (line.EndsWith("\"") == false)
@@ -304,16 +304,16 @@ namespace ProofReader
                             // and that holds because it starts with "levelDesc".
                             if (line[i - 1] != Convert.ToChar("\\"))
                             {
-                                comments2++;
+                                descriptionQuotes++;
                             }
                            
                         }
                     }
                     // The two quotes that wrap the text are allowed, so anything beyond them is
                     // extra. For example, 4 counted quotes report 2 extra.
-                    if (comments2 >= 3)
+                    if (descriptionQuotes >= 3)
                     {
-                        errorstr.Add((comments2 - 2) + " extra quote marks were found without escape characters. Error 16: line " + linenumber);
+                        errorstr.Add((descriptionQuotes - 2) + " extra quote marks were found without escape characters. Error 16: line " + linenumber);
                         errors++;
                     }
                 }
@@ -345,11 +345,11 @@ namespace ProofReader
                 {
                     // "{" on its own line opens a player entry. Two in a row with no "}" between
                     // them is Error 20.
-                    if (isInTable == false)
+                    if (isInFunction == false)
                     {
-                        if (notEmpty == false)
+                        if (isEntryOpen == false)
                         {
-                            notEmpty = true;
+                            isEntryOpen = true;
                         }
                         else
                         {
@@ -418,7 +418,7 @@ namespace ProofReader
                             {
                                 errorstr.Add("Error 18: line " + linenumber + ". You must place a closing bracket '}' on a new line.");
                                 errors++;
-                                notEmpty = false;
+                                isEntryOpen = false;
                             }
                             else
                             {
@@ -437,13 +437,13 @@ namespace ProofReader
                 else if (function == "}")
                 {
                     // A "}" with no open entry is Error 8. Otherwise it closes the entry.
-                    if (notEmpty == false)
+                    if (isEntryOpen == false)
                     {
                         errorstr.Add("Error 8: line " + linenumber + ". Expected '{'. Last token read: '" + line[line.Length - 1] + "'");
                         errors++;
                     }
                     else
-                        notEmpty = false;
+                        isEntryOpen = false;
                 }
 
                 //other stuff
@@ -451,7 +451,7 @@ namespace ProofReader
                 {
                     // Only DetermChunk() and NonDetermChunk() are accepted as level functions. Any
                     // other function is still entered, so its body is checked as usual.
-                    isInTable = true;
+                    isInFunction = true;
                     name = cStringFunctions.getWord(line, 2);
                     if (name == "DetermChunk()")
                     {
@@ -468,25 +468,25 @@ namespace ProofReader
                     }
                     // Starting a function while a player entry is still open means a "}" was
                     // missed. The flag is cleared so the error is not repeated.
-                    if (notEmpty == true)
+                    if (isEntryOpen == true)
                     {
                         errorstr.Add("Error 20: line " + linenumber + ". Expected '}', last token read: '" + cStringFunctions.getWord(line, 1) + "'");
                         errors++;
-                        notEmpty = false;
+                        isEntryOpen = false;
                     }
 
                         
                 }
                 else if (function == "end")
                 {
-                    if (isInTable == false)
+                    if (isInFunction == false)
                     {
                         errorstr.Add("Error 15: line " + linenumber + ". 'End' without 'function'.");
                         errors++;
                     }
                     // This is cleared even after Error 15, so a stray "end" does not affect later
                     // lines.
-                    isInTable = false;
+                    isInFunction = false;
                 }
                 else if (first2 == "--")
                 {
@@ -498,28 +498,28 @@ namespace ProofReader
                     }
                     else
                     {
-                        debugs++;
+                        skippedLines++;
                         comments++;
                     }
                 }
                 else
                 {
-                    // test keeps the raw line for counting brackets, commas and quotes. line is
+                    // rawLine is kept as read for counting brackets, commas and quotes. line is
                     // reduced to bare tokens for reading values.
-                    String test = line;
+                    String rawLine = line;
                     line = cStringFunctions.stripBrackets(line);
                     function = cStringFunctions.getWord(line, 1);
                     // Commas are counted on the raw text, so commas inside {} tables count as
                     // well.
-                    int numCommas = cStringFunctions.countTokens(test, ",");
-                    ArrayList commaPositions = cStringFunctions.CommaPos(test);
+                    int numCommas = cStringFunctions.countTokens(rawLine, ",");
+                    ArrayList commaPositions = cStringFunctions.CommaPos(rawLine);
                     line = cStringFunctions.stripChar(line, ",");
                     String[] splitArray = line.Split();
                     // freeOfSpace holds the call's words with brackets and commas removed. Index 0
                     // is the function name and index 1 the first argument.
                     ArrayList freeOfSpace = cStringFunctions.removeWhiteSpaceFromArray(splitArray);
 
-                    String[] splitArray2 = test.Split();
+                    String[] splitArray2 = rawLine.Split();
                     // freeOfSpace2 keeps the raw tokens, braces included, so the brace checks can
                     // see where a table opens and closes.
                     ArrayList freeOfSpace2 = cStringFunctions.removeWhiteSpaceFromArray(splitArray2);
@@ -536,11 +536,11 @@ namespace ProofReader
                    
 
 
-                    int curlysOpen = cStringFunctions.countTokens(test, "{");
-                    int curlysClose = cStringFunctions.countTokens(test, "}");
-                    int parenOpen = cStringFunctions.countTokens(test, "(");
-                    int parenClose = cStringFunctions.countTokens(test, ")");
-                    int nonValidQuotes = cStringFunctions.countTokens(test, "\"");
+                    int curlysOpen = cStringFunctions.countTokens(rawLine, "{");
+                    int curlysClose = cStringFunctions.countTokens(rawLine, "}");
+                    int parenOpen = cStringFunctions.countTokens(rawLine, "(");
+                    int parenClose = cStringFunctions.countTokens(rawLine, ")");
+                    int nonValidQuotes = cStringFunctions.countTokens(rawLine, "\"");
                     
                     String tablePropL = "";
                     String tablePropR = "";
@@ -553,7 +553,7 @@ namespace ProofReader
                     // All structural checks for that call are then skipped, and only the duplicate
                     // and element-count checks have run.
                     Boolean isValid = true;
-                    int flag = 0;
+                    int owner = 0;
 
                     // This is a "player[...] = {" line that the earlier branch did not take,
                     // because its first word still had brackets attached.
@@ -569,17 +569,17 @@ namespace ProofReader
                                     errors++;
                                     isInPlayer = true;
                                 }
-                                if (notEmpty == true)
+                                if (isEntryOpen == true)
                                 {
                                     errorstr.Add("Error 20: line " + linenumber + ". Expected '}', last token read: '" + function + "'.");
                                     errors++;
-                                    notEmpty = false;
+                                    isEntryOpen = false;
                                 }
                                 // "{" as the third raw word means the entry opens on this same
                                 // line.
-                                if (cStringFunctions.getWord(test, 3) == "{")
+                                if (cStringFunctions.getWord(rawLine, 3) == "{")
                                 {
-                                    notEmpty = true;
+                                    isEntryOpen = true;
                                 }
                             }
                         }
@@ -619,7 +619,7 @@ namespace ProofReader
                             zpos = freeOfSpace2[8].ToString();
                             // This value is compared against maxPlayers below. A non-numeric token
                             // throws and marks the call as invalid.
-                            flag = Convert.ToInt32(freeOfSpace[6]);
+                            owner = Convert.ToInt32(freeOfSpace[6]);
 
                         }
                         catch (Exception)
@@ -635,12 +635,12 @@ namespace ProofReader
                             {
                                 if (tablePropL[0] != Convert.ToChar("{"))
                                 {
-                                    errorstr.Add("Error 21: line " + linenumber + ". Expected '{', last token read: '" + cStringFunctions.getWord(test, 3,true));
+                                    errorstr.Add("Error 21: line " + linenumber + ". Expected '{', last token read: '" + cStringFunctions.getWord(rawLine, 3,true));
                                     errors++;
                                 }
                                 else if (xpos[0] != Convert.ToChar("{"))
                                 {
-                                    errorstr.Add("Error 21: line " + linenumber + ". Expected '{', last token read: '" + cStringFunctions.getWord(test, 7, true));
+                                    errorstr.Add("Error 21: line " + linenumber + ". Expected '{', last token read: '" + cStringFunctions.getWord(rawLine, 7, true));
                                     errors++;
                                 }
                                 else
@@ -655,12 +655,12 @@ namespace ProofReader
                             {
                                 if (tablePropR.EndsWith("},") == false)
                                 {
-                                    errorstr.Add("Error 21: line " + linenumber + ". Expected '}', last token read: '" + cStringFunctions.getWord(test, 5, true));
+                                    errorstr.Add("Error 21: line " + linenumber + ". Expected '}', last token read: '" + cStringFunctions.getWord(rawLine, 5, true));
                                     errors++;
                                 }
                                 else if (zpos.EndsWith("}") == false)
                                 {
-                                    errorstr.Add("Error 21: line " + linenumber + ". Expected '}', last token read: '" + cStringFunctions.getWord(test, 5, true));
+                                    errorstr.Add("Error 21: line " + linenumber + ". Expected '}', last token read: '" + cStringFunctions.getWord(rawLine, 5, true));
                                     errors++;
                                 }
                                 else
@@ -678,9 +678,9 @@ namespace ProofReader
 
                             if (parenClose != 1)
                             {
-                                if (test.EndsWith(")") == false)
+                                if (rawLine.EndsWith(")") == false)
                                 {
-                                    errorstr.Add("Error 21: line " + linenumber + ". Expected ')', last token read: '" + test[test.Length - 1]);
+                                    errorstr.Add("Error 21: line " + linenumber + ". Expected ')', last token read: '" + rawLine[rawLine.Length - 1]);
                                     errors++;
                                 }
                                 else
@@ -735,7 +735,7 @@ namespace ProofReader
                                 }
                             }
                             // Owner ids are 0-based, as player ids are.
-                            if (flag + 1 > maxPlayers)
+                            if (owner + 1 > maxPlayers)
                             {
                                 errorstr.Add("Error 5: line " + linenumber + ". Squadron " + name + "'s id is greater than the max players.");
                                 errors++;
@@ -778,7 +778,7 @@ namespace ProofReader
                             {
                                 if (tablePropL[0] != Convert.ToChar("{"))
                                 {
-                                    errorstr.Add("Error 21: line " + linenumber + ". Expected '{', last token read: '" + cStringFunctions.getWord(test, 3, true));
+                                    errorstr.Add("Error 21: line " + linenumber + ". Expected '{', last token read: '" + cStringFunctions.getWord(rawLine, 3, true));
                                     errors++;
                                 }
                                 else
@@ -792,7 +792,7 @@ namespace ProofReader
                             {
                                 if (tablePropR.EndsWith("}") == false)
                                 {
-                                    errorstr.Add("Error 21: line " + linenumber + ". Expected '}', last token read: '" + cStringFunctions.getWord(test, 5, true));
+                                    errorstr.Add("Error 21: line " + linenumber + ". Expected '}', last token read: '" + cStringFunctions.getWord(rawLine, 5, true));
                                     errors++;
                                 }
                                 else
@@ -810,9 +810,9 @@ namespace ProofReader
 
                             if (parenClose != 1)
                             {
-                                if (test.EndsWith(")") == false)
+                                if (rawLine.EndsWith(")") == false)
                                 {
-                                    errorstr.Add("Error 21: line " + linenumber + ". Expected ')', last token read: '" + test[test.Length - 1]);
+                                    errorstr.Add("Error 21: line " + linenumber + ". Expected ')', last token read: '" + rawLine[rawLine.Length - 1]);
                                     errors++;
                                 }
                                 else
@@ -901,12 +901,12 @@ namespace ProofReader
                             {
                                 if (tablePropL[0] != Convert.ToChar("{"))
                                 {
-                                    errorstr.Add("Error 21: line " + linenumber + ". Expected '{', last token read: '" + cStringFunctions.getWord(test, 3, true));
+                                    errorstr.Add("Error 21: line " + linenumber + ". Expected '{', last token read: '" + cStringFunctions.getWord(rawLine, 3, true));
                                     errors++;
                                 }
                                 else if (tablePropLL[0] != Convert.ToChar("{"))
                                 {
-                                    errorstr.Add("Error 21: line " + linenumber + ". Expected '{', last token read: '" + cStringFunctions.getWord(test, 7, true));
+                                    errorstr.Add("Error 21: line " + linenumber + ". Expected '{', last token read: '" + cStringFunctions.getWord(rawLine, 7, true));
                                     errors++;
                                 }
                                 else
@@ -920,12 +920,12 @@ namespace ProofReader
                             {
                                 if (tablePropR.EndsWith("},") == false)
                                 {
-                                    errorstr.Add("Error 21: line " + linenumber + ". Expected '}', last token read: '" + cStringFunctions.getWord(test, 5, true));
+                                    errorstr.Add("Error 21: line " + linenumber + ". Expected '}', last token read: '" + cStringFunctions.getWord(rawLine, 5, true));
                                     errors++;
                                 }
                                 else if (tablePropRR.EndsWith("},") == false)
                                 {
-                                    errorstr.Add("Error 21: line " + linenumber + ". Expected '}', last token read: '" + cStringFunctions.getWord(test, 5, true));
+                                    errorstr.Add("Error 21: line " + linenumber + ". Expected '}', last token read: '" + cStringFunctions.getWord(rawLine, 5, true));
                                     errors++;
                                 }
                                 else
@@ -942,9 +942,9 @@ namespace ProofReader
 
                             if (parenClose != 1)
                             {
-                                if (test.EndsWith(")") == false)
+                                if (rawLine.EndsWith(")") == false)
                                 {
-                                    errorstr.Add("Error 21: line " + linenumber + ". Expected ')', last token read: '" + test[test.Length - 1]);
+                                    errorstr.Add("Error 21: line " + linenumber + ". Expected ')', last token read: '" + rawLine[rawLine.Length - 1]);
                                     errors++;
                                 }
                                 else
@@ -1036,12 +1036,12 @@ namespace ProofReader
                             {
                                 if (tablePropL[0] != Convert.ToChar("{"))
                                 {
-                                    errorstr.Add("Error 21: line " + linenumber + ". Expected '{', last token read: '" + cStringFunctions.getWord(test, 3, true));
+                                    errorstr.Add("Error 21: line " + linenumber + ". Expected '{', last token read: '" + cStringFunctions.getWord(rawLine, 3, true));
                                     errors++;
                                 }
                                 else if (tablePropLL[0] != Convert.ToChar("{"))
                                 {
-                                    errorstr.Add("Error 21: line " + linenumber + ". Expected '{', last token read: '" + cStringFunctions.getWord(test, 7, true));
+                                    errorstr.Add("Error 21: line " + linenumber + ". Expected '{', last token read: '" + cStringFunctions.getWord(rawLine, 7, true));
                                     errors++;
                                 }
                                 else
@@ -1055,12 +1055,12 @@ namespace ProofReader
                             {
                                 if (tablePropR.EndsWith("},") == false)
                                 {
-                                    errorstr.Add("Error 21: line " + linenumber + ". Expected '}', last token read: '" + cStringFunctions.getWord(test, 5, true));
+                                    errorstr.Add("Error 21: line " + linenumber + ". Expected '}', last token read: '" + cStringFunctions.getWord(rawLine, 5, true));
                                     errors++;
                                 }
                                 else if (tablePropRR.EndsWith("},") == false)
                                 {
-                                    errorstr.Add("Error 21: line " + linenumber + ". Expected '}', last token read: '" + cStringFunctions.getWord(test, 5, true));
+                                    errorstr.Add("Error 21: line " + linenumber + ". Expected '}', last token read: '" + cStringFunctions.getWord(rawLine, 5, true));
                                     errors++;
                                 }
                                 else
@@ -1077,9 +1077,9 @@ namespace ProofReader
 
                             if (parenClose != 1)
                             {
-                                if (test.EndsWith(")") == false)
+                                if (rawLine.EndsWith(")") == false)
                                 {
-                                    errorstr.Add("Error 21: line " + linenumber + ". Expected ')', last token read: '" + test[test.Length - 1]);
+                                    errorstr.Add("Error 21: line " + linenumber + ". Expected ')', last token read: '" + rawLine[rawLine.Length - 1]);
                                     errors++;
                                 }
                                 else
@@ -1169,7 +1169,7 @@ namespace ProofReader
                             {
                                 if (tablePropL[0] != Convert.ToChar("{"))
                                 {
-                                    errorstr.Add("Error 21: line " + linenumber + ". Expected '{', last token read: '" + cStringFunctions.getWord(test, 3, true));
+                                    errorstr.Add("Error 21: line " + linenumber + ". Expected '{', last token read: '" + cStringFunctions.getWord(rawLine, 3, true));
                                     errors++;
                                 }
                                 else
@@ -1182,7 +1182,7 @@ namespace ProofReader
                             {
                                 if (tablePropR.EndsWith("},") == false)
                                 {
-                                    errorstr.Add("Error 21: line " + linenumber + ". Expected '}', last token read: '" + cStringFunctions.getWord(test, 5, true));
+                                    errorstr.Add("Error 21: line " + linenumber + ". Expected '}', last token read: '" + cStringFunctions.getWord(rawLine, 5, true));
                                     errors++;
                                 }
                                 else
@@ -1199,9 +1199,9 @@ namespace ProofReader
 
                             if (parenClose != 1)
                             {
-                                if (test.EndsWith(")") == false)
+                                if (rawLine.EndsWith(")") == false)
                                 {
-                                    errorstr.Add("Error 21: line " + linenumber + ". Expected ')', last token read: '" + test[test.Length - 1]);
+                                    errorstr.Add("Error 21: line " + linenumber + ". Expected ')', last token read: '" + rawLine[rawLine.Length - 1]);
                                     errors++;
                                 }
                                 else
@@ -1271,7 +1271,7 @@ namespace ProofReader
                             {
                                 if (tablePropL[0] != Convert.ToChar("{"))
                                 {
-                                    errorstr.Add("Error 21: line " + linenumber + ". Expected '{', last token read: '" + cStringFunctions.getWord(test, 3, true));
+                                    errorstr.Add("Error 21: line " + linenumber + ". Expected '{', last token read: '" + cStringFunctions.getWord(rawLine, 3, true));
                                     errors++;
                                 }
                                 else
@@ -1284,7 +1284,7 @@ namespace ProofReader
                             {
                                 if (tablePropR.EndsWith("},") == false)
                                 {
-                                    errorstr.Add("Error 21: line " + linenumber + ". Expected '}', last token read: '" + cStringFunctions.getWord(test, 5, true));
+                                    errorstr.Add("Error 21: line " + linenumber + ". Expected '}', last token read: '" + cStringFunctions.getWord(rawLine, 5, true));
                                     errors++;
                                 }
                                 else
@@ -1301,9 +1301,9 @@ namespace ProofReader
 
                             if (parenClose != 1)
                             {
-                                if (test.EndsWith(")") == false)
+                                if (rawLine.EndsWith(")") == false)
                                 {
-                                    errorstr.Add("Error 21: line " + linenumber + ". Expected ')', last token read: '" + test[test.Length - 1]);
+                                    errorstr.Add("Error 21: line " + linenumber + ". Expected ')', last token read: '" + rawLine[rawLine.Length - 1]);
                                     errors++;
                                 }
                                 else
@@ -1377,12 +1377,12 @@ namespace ProofReader
                             {
                                 if (tablePropL[0] != Convert.ToChar("{"))
                                 {
-                                    errorstr.Add("Error 21: line " + linenumber + ". Expected '{', last token read: '" + cStringFunctions.getWord(test, 3, true));
+                                    errorstr.Add("Error 21: line " + linenumber + ". Expected '{', last token read: '" + cStringFunctions.getWord(rawLine, 3, true));
                                     errors++;
                                 }
                                 else if (tablePropLL[0] != Convert.ToChar("{"))
                                 {
-                                    errorstr.Add("Error 21: line " + linenumber + ". Expected '{', last token read: '" + cStringFunctions.getWord(test, 7, true));
+                                    errorstr.Add("Error 21: line " + linenumber + ". Expected '{', last token read: '" + cStringFunctions.getWord(rawLine, 7, true));
                                     errors++;
                                 }
                                 else
@@ -1395,12 +1395,12 @@ namespace ProofReader
                             {
                                 if (tablePropR.EndsWith("},") == false)
                                 {
-                                    errorstr.Add("Error 21: line " + linenumber + ". Expected '}', last token read: '" + cStringFunctions.getWord(test, 5, true));
+                                    errorstr.Add("Error 21: line " + linenumber + ". Expected '}', last token read: '" + cStringFunctions.getWord(rawLine, 5, true));
                                     errors++;
                                 }
                                 else if (tablePropRR.EndsWith("}") == false)
                                 {
-                                    errorstr.Add("Error 21: line " + linenumber + ". Expected '}', last token read: '" + cStringFunctions.getWord(test, 5, true));
+                                    errorstr.Add("Error 21: line " + linenumber + ". Expected '}', last token read: '" + cStringFunctions.getWord(rawLine, 5, true));
                                     errors++;
                                 }
                                 else
@@ -1417,9 +1417,9 @@ namespace ProofReader
 
                             if (parenClose != 1)
                             {
-                                if (test.EndsWith(")") == false)
+                                if (rawLine.EndsWith(")") == false)
                                 {
-                                    errorstr.Add("Error 21: line " + linenumber + ". Expected ')', last token read: '" + test[test.Length - 1]);
+                                    errorstr.Add("Error 21: line " + linenumber + ". Expected ')', last token read: '" + rawLine[rawLine.Length - 1]);
                                     errors++;
                                 }
                                 else
@@ -1496,12 +1496,12 @@ namespace ProofReader
                             {
                                 if (tablePropL[0] != Convert.ToChar("{"))
                                 {
-                                    errorstr.Add("Error 21: line " + linenumber + ". Expected '{', last token read: '" + cStringFunctions.getWord(test, 3, true));
+                                    errorstr.Add("Error 21: line " + linenumber + ". Expected '{', last token read: '" + cStringFunctions.getWord(rawLine, 3, true));
                                     errors++;
                                 }
                                 else if (tablePropLL[0] != Convert.ToChar("{"))
                                 {
-                                    errorstr.Add("Error 21: line " + linenumber + ". Expected '{', last token read: '" + cStringFunctions.getWord(test, 7, true));
+                                    errorstr.Add("Error 21: line " + linenumber + ". Expected '{', last token read: '" + cStringFunctions.getWord(rawLine, 7, true));
                                     errors++;
                                 }
                                 else
@@ -1515,12 +1515,12 @@ namespace ProofReader
                             {
                                 if (tablePropR.EndsWith("},") == false)
                                 {
-                                    errorstr.Add("Error 21: line " + linenumber + ". Expected '}', last token read: '" + cStringFunctions.getWord(test, 5, true));
+                                    errorstr.Add("Error 21: line " + linenumber + ". Expected '}', last token read: '" + cStringFunctions.getWord(rawLine, 5, true));
                                     errors++;
                                 }
                                 else if (tablePropRR.EndsWith("}") == false)
                                 {
-                                    errorstr.Add("Error 21: line " + linenumber + ". Expected '}', last token read: '" + cStringFunctions.getWord(test, 5, true));
+                                    errorstr.Add("Error 21: line " + linenumber + ". Expected '}', last token read: '" + cStringFunctions.getWord(rawLine, 5, true));
                                     errors++;
                                 }
                                 else
@@ -1537,9 +1537,9 @@ namespace ProofReader
 
                             if (parenClose != 1)
                             {
-                                if (test.EndsWith(")") == false)
+                                if (rawLine.EndsWith(")") == false)
                                 {
-                                    errorstr.Add("Error 21: line " + linenumber + ". Expected ')', last token read: '" + test[test.Length - 1]);
+                                    errorstr.Add("Error 21: line " + linenumber + ". Expected ')', last token read: '" + rawLine[rawLine.Length - 1]);
                                     errors++;
                                 }
                                 else
@@ -1614,7 +1614,7 @@ namespace ProofReader
                             {
                                 if (tablePropL[0] != Convert.ToChar("{"))
                                 {
-                                    errorstr.Add("Error 21: line " + linenumber + ". Expected '{', last token read: '" + cStringFunctions.getWord(test, 3, true));
+                                    errorstr.Add("Error 21: line " + linenumber + ". Expected '{', last token read: '" + cStringFunctions.getWord(rawLine, 3, true));
                                     errors++;
                                 }
                                 else
@@ -1627,7 +1627,7 @@ namespace ProofReader
                             {
                                 if (tablePropR.EndsWith("},") == false)
                                 {
-                                    errorstr.Add("Error 21: line " + linenumber + ". Expected '}', last token read: '" + cStringFunctions.getWord(test, 5, true));
+                                    errorstr.Add("Error 21: line " + linenumber + ". Expected '}', last token read: '" + cStringFunctions.getWord(rawLine, 5, true));
                                     errors++;
                                 }
                                 else
@@ -1646,9 +1646,9 @@ namespace ProofReader
 
                             if (parenClose != 1)
                             {
-                                if (test.EndsWith(")") == false)
+                                if (rawLine.EndsWith(")") == false)
                                 {
-                                    errorstr.Add("Error 21: line " + linenumber + ". Expected ')', last token read: '" + test[test.Length - 1]);
+                                    errorstr.Add("Error 21: line " + linenumber + ". Expected ')', last token read: '" + rawLine[rawLine.Length - 1]);
                                     errors++;
                                 }
                                 else
@@ -1717,20 +1717,20 @@ namespace ProofReader
                     {
                         // Cleaned word 1 is the squadron and word 2 the group. A call with fewer
                         // than three words throws, and nothing here catches it.
-                        String thirdName = freeOfSpace[2].ToString();
-                        String secondName = freeOfSpace[1].ToString();
+                        String groupName = freeOfSpace[2].ToString();
+                        String squadronName = freeOfSpace[1].ToString();
 
                         // Both lookups go by earlier lines only, so a group or squadron defined
                         // further down is reported as not found.
-                        if (SOBgroups.Contains(thirdName) == false)
+                        if (SOBgroups.Contains(groupName) == false)
                         {
-                            errorstr.Add("Error 22: line " + linenumber + ". The Sobgroup " + thirdName + " was not found. Unable to add squadron to sobgroup.");
+                            errorstr.Add("Error 22: line " + linenumber + ". The Sobgroup " + groupName + " was not found. Unable to add squadron to sobgroup.");
                             errors++;
                         }
 
-                        if (squadrons.Contains(secondName) == false)
+                        if (squadrons.Contains(squadronName) == false)
                         {
-                            errorstr.Add("Error 22: line " + linenumber + ". The squadron " + secondName + " was not found. Unable to add to sobgroup.");
+                            errorstr.Add("Error 22: line " + linenumber + ". The squadron " + squadronName + " was not found. Unable to add to sobgroup.");
                             errors++;
                         }
                     }
@@ -1795,7 +1795,7 @@ namespace ProofReader
                     else
                     {
                         // Any call not listed above is counted as skipped, not as an error.
-                        debugs++;
+                        skippedLines++;
                     }
 
 
@@ -1806,7 +1806,7 @@ namespace ProofReader
             }
             // The skipped-line count includes the comment lines, and both are reported for the
             // whole file.
-            errorstr.Add(errors + " error(s). " + debugs + " line(s) skipped, " + comments + " of which were comments.");
+            errorstr.Add(errors + " error(s). " + skippedLines + " line(s) skipped, " + comments + " of which were comments.");
             // Closing here is what makes the next call take the reopen path at the top.
             sr.Close();
             // Callers poll this flag to know the message list is complete.
